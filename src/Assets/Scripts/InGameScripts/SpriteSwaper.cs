@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SpriteSwaper : MonoBehaviour {
+    public Sprite spritePref;
+
+	// Use this for initialization
+	void Start () {
+        GameObject.Find("orange").GetComponent<SpriteSwapControler>().AddSwapable(this.gameObject);
+	}
+
+    public void Swap()
+    {
+        Sprite sprite1 = GetComponent<SpriteRenderer>().sprite;
+        GetComponent<SpriteRenderer>().sprite = spritePref;
+        spritePref = sprite1;
+    }
+}
