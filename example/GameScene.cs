@@ -8,7 +8,8 @@ using UnityEngine;
 
 public static class GameScene
 {
-    public static GameObject orange, camera, fog, clearer;
+    public static GameObject orange, camera, fog, clearer, player, prefabs;
+    public static DungeonGen dungeon;
     public static List<GameObject> trees, clutter;
 
     public static void Build(int seed = 0)
@@ -51,6 +52,76 @@ public static class GameScene
         fog = Sprite("fog", "fog", new Vector3(0, -3));
         fog.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
         fog.AddComponent<SlowlyApear>().speed = 0.5f;
+
+        BuildDungeon();
+    }
+
+    // prefabs wait under an inactive object: the scene neither updates nor finds them
+    static GameObject Prefab(string name, string sprite = null)
+    {
+        var go = sprite == null ? new GameObject(name) : Sprite(name, sprite, new Vector3());
+        go.transform.parent = prefabs.transform;
+        return go;
+    }
+
+    static GameObject Colored(string name, string sprite)
+    {
+        var go = Prefab(name, sprite);
+        go.AddComponent<DepthColoring>();
+        return go;
+    }
+
+    static RoomPref RoomPref(string name, int chance, int min, int max, Vector2 monsters, Vector2 size, int mazeSize, GameObject monster)
+    {
+        var pref = Prefab(name).AddComponent<RoomPref>();
+        (pref.chance, pref.minCount, pref.maxCount, pref.monstersCount) = (chance, min, max, monsters);
+        (pref.sizeX, pref.sizeY, pref.maze, pref.mazeSize, pref.monsterPref) = (size, size, mazeSize > 0, mazeSize, monster);
+        return pref;
+    }
+
+    static void BuildDungeon()
+    {
+        prefabs = new GameObject("prefabs");
+        prefabs.SetActive(false);
+        var square = Colored("square", "grass");
+        square.AddComponent<Square>();
+        square.AddComponent<DepthColoringPackHolder>().depths.Add(square.GetComponent<DepthColoring>());
+        Colored("door", "door").transform.parent = square.transform;
+        var monster = Prefab("monster", "monster");
+
+        player = new GameObject("player");
+        player.AddComponent<SquareMovement>();
+        player.AddComponent<PlayerNeeds>().needs = new List<float> { 50, 50, 50, 50 };
+        player.AddComponent<Death>().lives = 3;
+
+        var loop = orange.AddComponent<MainGameLoop>();
+        (loop.player, loop.squarePref, loop.treePref, loop.bushPref) = (player, square, Colored("tree", "tree"), Colored("bush", "bush"));
+        loop.demoText = new GameObject("demo text").AddComponent<UnityEngine.UI.Text>();
+        orange.AddComponent<MapHolder>();
+        orange.AddComponent<Action>();
+        orange.AddComponent<Bosses>().bosses = new List<GameObject> { Prefab("wolf king"), Prefab("old ent") };
+
+        var level = Prefab("level").AddComponent<DungeonPref>();
+        level.roomsPrefs = new List<RoomPref>
+        {
+            RoomPref("glade", 60, 6, 12, new Vector2(0, 1), new Vector2(6, 9), 0, monster),
+            RoomPref("den", 40, 4, 8, new Vector2(1, 2), new Vector2(7, 10), 2, monster),
+        };
+        (level.roomsCount, level.roomChanceMod, level.roomMinMaxMod) = (5, new List<int> { 0, 0 }, new List<Vector2> { Vector2.zero, Vector2.zero });
+        var holder = new GameObject("dungeon prefs");
+        var levels = holder.AddComponent<InfiniteRoomPrefs>();
+        (levels.firstLevel, levels.levels, levels.roomsGrowth) = (level, 10, 1);
+
+        dungeon = new GameObject("dungeon").AddComponent<DungeonGen>();
+        dungeon.gameObject.AddComponent<DungeonDepthColorignExec>();
+        (dungeon.orange, dungeon.roomsPrefs, dungeon.dungeonPrefsHolder) = (orange, new List<GameObject> { Prefab("room") }, holder);
+        dungeon.roomsPrefs[0].AddComponent<Room>();
+        (dungeon.dungeonPrefs, dungeon.rooms, dungeon.timerDur) = (new List<DungeonPref>(), new List<GameObject>(), 0.5f);
+        dungeon.roomPrefCurrent = RoomPref("camp", 100, 1, 1, Vector2.zero, new Vector2(6, 6), 0, monster);
+        dungeon.bossBar = new GameObject("boss bar");
+        dungeon.lvlText = new GameObject("lvl text").AddComponent<UnityEngine.UI.Text>();
+        dungeon.generatingText = new GameObject("generating text");
+        dungeon.bossesManager = orange.GetComponent<Bosses>();
     }
 
     static GameObject Sprite(string name, string sprite, Vector3 position)
@@ -99,6 +170,18 @@ public static class GameScene
         s.AppendLine("space clearer: " + (clearer ? "still clearing" : "gone"));
         s.AppendLine("left around the clearing: " + string.Join(", ", clutter.Where(o => o).Select(o => $"{o.name} ({o.tag})")));
         s.AppendLine($"fog: alpha {fog.GetComponent<SpriteRenderer>().color.a:0.##}");
+        s.AppendLine($"level text: {dungeon.lvlText.text}; {(dungeon.generatingText.activeSelf ? "generating" : "generated")}; boss: {orange.GetComponent<Bosses>().boss}");
+        var rooms = dungeon.rooms.Where(r => r).Select(r => r.GetComponent<Room>()).ToList();
+        foreach (var room in rooms)
+        {
+            var squares = room.squares.Cast<Square>().Where(q => q).ToList();
+            var on = squares.SelectMany(q => Enumerable.Range(1, q.transform.childCount - 1).Select(i => q.transform.GetChild(i).gameObject).Where(o => o.activeSelf && o.name != "gap"));
+            s.AppendLine($"room {rooms.IndexOf(room)}: {room.DownLeftCorner}-{room.UpRightCorner}, light {room.depthPacks[0].depths[0].GetComponent<SpriteRenderer>().color.r:0.##}, " +
+                $"neighbours {string.Join(" ", room.neighbours.Where(n => n).Select(n => rooms.IndexOf(n)))}, doors {squares.Count(q => q.neighbourRoom)}, " +
+                string.Join(", ", on.GroupBy(o => o.name).Select(g => $"{g.Count()} {g.Key}")));
+        }
+        var at = player.GetComponent<SquareMovement>().square;
+        s.AppendLine($"player: on {(Vector2)at.transform.position} in room {rooms.IndexOf(at.room)}; needs {string.Join(" ", player.GetComponent<PlayerNeeds>().needs)}");
         return s.ToString();
     }
 }

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Action : MonoBehaviour
+{
+    public enum Name { sleep, updateDepthColoring }
+    public List<Action.Name> actionsQueaue = new List<Action.Name>();
+    float timer;
+
+    public void Init(Action.Name name)
+    {
+        switch (name)
+        {
+            case Name.updateDepthColoring:
+                Room room = GetComponent<MainGameLoop>().player.GetComponent<SquareMovement>().square.room;
+                room.transform.parent.GetComponent<DungeonDepthColorignExec>().UpdateDeapthColoring(room);
+                break;
+        }
+    }
+
+    //runs the action after the delay
+    public void SetTimerAction(Action.Name name, float delay)
+    {
+        actionsQueaue.Add(name);
+        timer = Time.time + delay;
+    }
+
+    void Update()
+    {
+        if (actionsQueaue.Count > 0 && timer < Time.time)
+        {
+            Init(actionsQueaue[0]);
+            actionsQueaue.RemoveAt(0);
+        }
+    }
+}

@@ -1,0 +1,4 @@
+public class CollectableInfo
+{
+    public enum Name { senity, stamina, fullnes, hearth }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Death : MonoBehaviour
+{
+    public int lives;
+
+    public void DemagePlayer()
+    {
+        lives--;
+    }
+}
