@@ -98,7 +98,11 @@ public static class GameScene
         (loop.player, loop.squarePref, loop.treePref, loop.bushPref) = (player, square, Colored("tree", "tree"), Colored("bush", "bush"));
         loop.demoText = new GameObject("demo text").AddComponent<UnityEngine.UI.Text>();
         orange.AddComponent<MapHolder>();
-        orange.AddComponent<Action>();
+        var action = orange.AddComponent<Action>();
+        (action.texts, action.wolvesCount) = (new GameObject("Text").AddComponent<Texts>(), 3);
+        var events = orange.AddComponent<SpecialEventsInfo>();
+        (events.actions, events.chances, events.actives) = (new List<Action.Name> { Action.Name.wolves, Action.Name.sleep }, new List<float> { 100, 0 }, new List<bool> { true, false });
+        events.wolf = Prefab("wolf", "wolf");
         orange.AddComponent<Bosses>().bosses = new List<GameObject> { Prefab("wolf king"), Prefab("old ent") };
 
         var level = Prefab("level").AddComponent<DungeonPref>();
@@ -180,6 +184,8 @@ public static class GameScene
                 $"neighbours {string.Join(" ", room.neighbours.Where(n => n).Select(n => rooms.IndexOf(n)))}, doors {squares.Count(q => q.neighbourRoom)}, " +
                 string.Join(", ", on.GroupBy(o => o.name).Select(g => $"{g.Count()} {g.Key}")));
         }
+        var wolves = Engine.objects.Where(o => o.name == "wolf" && o.activeInHierarchy).Select(o => (Vector2)o.transform.position);
+        s.AppendLine($"wolves: {string.Join(" ", wolves)}; events waiting: {string.Join(" ", orange.GetComponent<SpecialEventsInfo>().activeActions)}");
         var at = player.GetComponent<SquareMovement>().square;
         s.AppendLine($"player: on {(Vector2)at.transform.position} in room {rooms.IndexOf(at.room)}; needs {string.Join(" ", player.GetComponent<PlayerNeeds>().needs)}");
         return s.ToString();

@@ -3,8 +3,11 @@ using UnityEngine;
 
 public class Action : MonoBehaviour
 {
-    public enum Name { sleep, updateDepthColoring }
+    public enum Name { sleep, updateDepthColoring, wolves }
+    public enum Input { none }
+    public Texts texts;
     public List<Action.Name> actionsQueaue = new List<Action.Name>();
+    public int wolvesCount;
     float timer;
 
     public void Init(Action.Name name)
@@ -14,6 +17,9 @@ public class Action : MonoBehaviour
             case Name.updateDepthColoring:
                 Room room = GetComponent<MainGameLoop>().player.GetComponent<SquareMovement>().square.room;
                 room.transform.parent.GetComponent<DungeonDepthColorignExec>().UpdateDeapthColoring(room);
+                break;
+            case Name.wolves:
+                GetComponent<SpecialEventsInfo>().SpawnWolfsNum(wolvesCount);
                 break;
         }
     }

@@ -3,10 +3,18 @@ using UnityEngine;
 public class MainGameLoop : MonoBehaviour
 {
     public enum GenType { forest }
+    public enum Phase { room }
+    public Phase phase;
     public GameObject player;
     public UnityEngine.UI.Text demoText;
     //forest prefs
     public GameObject squarePref, treePref, bushPref;
+
+    void Start()
+    {
+        //special events of the first room
+        GetComponent<SpecialEventsInfo>().ActivatorsSet();
+    }
 
     //squares of the room from its down left to its up right corner, trees on its edge, a maze of bushes inside
     public void GenerateRoomInside(GenType biom, Room room, bool maze, int mazeSize)
