@@ -10,6 +10,7 @@ public static class GameScene
 {
     public static GameObject orange, camera, fog, clearer, player, prefabs;
     public static DungeonGen dungeon;
+    public static Buffs buffs;
     public static List<GameObject> trees, clutter;
 
     public static void Build(int seed = 0)
@@ -54,6 +55,53 @@ public static class GameScene
         fog.AddComponent<SlowlyApear>().speed = 0.5f;
 
         BuildDungeon();
+        BuildBuffs();
+    }
+
+    static BuffPage Page(GameObject holder, Buffs.Name name, BuffPage.BuffType type, bool curse = false)
+    {
+        var page = new GameObject(name.ToString()).AddComponent<BuffPage>();
+        page.transform.parent = holder.transform;
+        (page.name, page.type, page.curse, page.nameS) = (name, type, curse, name.ToString());
+        (page.sprite, page.spriteLight) = (new Sprite(name + " icon"), new Sprite(name + " lit icon"));
+        return page;
+    }
+
+    static void BuildBuffs()
+    {
+        var tutorial = orange.GetComponent<MainGameLoop>().tutorial = orange.AddComponent<Tutorial>();
+        tutorial.events = new List<Tutorial.EventName> { Tutorial.EventName.FistBuff_Buffs, Tutorial.EventName.FistBuff_Buffs, Tutorial.EventName.NightStart, Tutorial.EventName.DayStart, Tutorial.EventName.OnPreparingSkill };
+        tutorial.texts = new List<string> { "Buffs change you.", "Click a buff to read it.", "Night falls.", "Day breaks.", "A prepared skill costs twice." };
+        orange.AddComponent<EventsHolder>();
+        camera.AddComponent<CameraMovement>().defaultSize = 7;
+
+        var holder = new GameObject("buffs holder");
+        var psychosis = Page(holder, Buffs.Name.psychosis, BuffPage.BuffType.negative, true);
+        psychosis.blocks.Add(Buffs.Name.happy);
+        psychosis.eventMods.Add(new BuffEventMod { eventName = PlayerNeeds.Event.lvlFinish, need = CollectableInfo.Name.senity, amount = -10 });
+        (psychosis.modsNames, psychosis.modificators, psychosis.modUpOrDown) = (new List<CollectableInfo.Name> { CollectableInfo.Name.senity }, new List<float> { 0.5f }, new List<bool> { false });
+        Page(holder, Buffs.Name.feerOfTheDark, BuffPage.BuffType.negative, true);
+        Page(holder, Buffs.Name.likanotropizm, BuffPage.BuffType.negative);
+        Page(holder, Buffs.Name.Tourette, BuffPage.BuffType.neutral, true);
+        var ghost = Page(holder, Buffs.Name.ghostFollower, BuffPage.BuffType.negative);
+        (ghost.state, ghost.duration) = (BuffPage.BuffState.timed, 2);
+        Page(holder, Buffs.Name.slowThinking, BuffPage.BuffType.negative);
+        Page(holder, Buffs.Name.happy, BuffPage.BuffType.possitive).evokes.Add(Buffs.Name.brave);
+        Page(holder, Buffs.Name.brave, BuffPage.BuffType.possitive);
+
+        buffs = orange.AddComponent<Buffs>();
+        (buffs.buffs, buffs.sudobuffs, buffs.bodys, buffs.names) = (new List<Buffs.Name>(), new List<Buffs.Name>(), new List<GameObject>(), new List<Buffs.Name>());
+        (buffs.nameString, buffs.sprites, buffs.spritesLight, buffs.events) = (new List<string>(), new List<Sprite>(), new List<Sprite>(), new List<SingelEvent.Name>());
+        buffs.iconPref = Prefab("buff icon", "icon");
+        buffs.iconPref.tag = "icon";
+        buffs.iconPref.AddComponent<BoxCollider2D>();
+        buffs.iconPref.AddComponent<BuffIcon>();
+        buffs.frame = Sprite("buffs frame", "frame", new Vector3(-7, 3));
+        buffs.frame.AddComponent<PleaceHolder>();
+        (buffs.camera, buffs.hoverDuration, buffs.buffsHolder, buffs.buffToAdd) = (camera, 0.2f, holder, Buffs.Name.sheepsDeppresed);
+        buffs.starPoseHolder = new GameObject("buffs start");
+        buffs.starPoseHolder.transform.position = new Vector3(-8, 4);
+        buffs.prefGhostFollower = Prefab("ghost", "ghost");
     }
 
     // prefabs wait under an inactive object: the scene neither updates nor finds them
@@ -186,6 +234,9 @@ public static class GameScene
         }
         var wolves = Engine.objects.Where(o => o.name == "wolf" && o.activeInHierarchy).Select(o => (Vector2)o.transform.position);
         s.AppendLine($"wolves: {string.Join(" ", wolves)}; events waiting: {string.Join(" ", orange.GetComponent<SpecialEventsInfo>().activeActions)}");
+        s.AppendLine("buffs: " + string.Join(", ", buffs.bodys.Select(b => $"{b.GetComponent<BuffIcon>().name[0]} at {(Vector2)b.transform.position} ({b.GetComponent<SpriteRenderer>().sprite})")));
+        s.AppendLine($"blocked: {string.Join(" ", buffs.blockedBuffs)}; time scale {Time.timeScale}; camera size {camera.GetComponent<Camera>().orthographicSize}");
+        s.AppendLine("text box: " + string.Join(" / ", GameObject.Find("Text").GetComponent<Texts>().lines));
         var at = player.GetComponent<SquareMovement>().square;
         s.AppendLine($"player: on {(Vector2)at.transform.position} in room {rooms.IndexOf(at.room)}; needs {string.Join(" ", player.GetComponent<PlayerNeeds>().needs)}");
         return s.ToString();

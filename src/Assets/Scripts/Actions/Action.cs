@@ -14,6 +14,10 @@ public class Action : MonoBehaviour
     {
         switch (name)
         {
+            case Name.sleep:
+                //sleep restores stamina
+                GetComponent<MainGameLoop>().player.GetComponent<PlayerNeeds>().Add(CollectableInfo.Name.stamina, 100);
+                break;
             case Name.updateDepthColoring:
                 Room room = GetComponent<MainGameLoop>().player.GetComponent<SquareMovement>().square.room;
                 room.transform.parent.GetComponent<DungeonDepthColorignExec>().UpdateDeapthColoring(room);

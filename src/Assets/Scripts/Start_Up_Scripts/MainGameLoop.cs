@@ -6,6 +6,7 @@ public class MainGameLoop : MonoBehaviour
     public enum Phase { room }
     public Phase phase;
     public GameObject player;
+    public Tutorial tutorial;
     public UnityEngine.UI.Text demoText;
     //forest prefs
     public GameObject squarePref, treePref, bushPref;

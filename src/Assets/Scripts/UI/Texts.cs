@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 //the text box
@@ -5,4 +6,10 @@ public class Texts : MonoBehaviour
 {
     //input the box awaits
     public Action.Input state;
+    public List<string> lines = new List<string>();
+
+    public void Show(List<string> text)
+    {
+        lines = new List<string>(text);
+    }
 }
