@@ -11,6 +11,7 @@ public static class GameScene
     public static GameObject orange, camera, fog, clearer, player, prefabs;
     public static DungeonGen dungeon;
     public static Buffs buffs;
+    public static SkillsBox skills;
     public static List<GameObject> trees, clutter;
 
     public static void Build(int seed = 0)
@@ -56,6 +57,80 @@ public static class GameScene
 
         BuildDungeon();
         BuildBuffs();
+        BuildSkills();
+    }
+
+    static GameObject Child(GameObject parent, string name, Vector3 offset)
+    {
+        var go = Sprite(name, name, parent.transform.position + offset);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    // a card with its lock mark (child 0), back, highlight (child 2), three texts and three symbols
+    static SkillCard Card(string name, Vector3 position, bool unlocked, bool prepared)
+    {
+        var go = Sprite(name, "card", position);
+        go.tag = "skill";
+        go.AddComponent<BoxCollider2D>().size = new Vector2(2, 2);
+        go.AddComponent<PleaceHolder>().pleace = position;
+        var card = go.AddComponent<SkillCard>();
+        (card.unlocked, card.prepared, card.activeSkill, card.eve, card.basePose) = (unlocked, prepared, prepared, new SingelEvent(), position);
+        Child(go, "x", new Vector3());
+        Child(go, "back", new Vector3());
+        card.highlight = Child(go, "highlight", new Vector3());
+        card.highlight.SetActive(false);
+        card.texts = Enumerable.Range(0, 3).Select(i =>
+        {
+            var text = Child(go, "text", new Vector3(-0.6f + 0.6f * i, -0.8f)).AddComponent<TextMesh>();
+            skills.allMeshesOfBox.Add(text.gameObject.AddComponent<MeshRenderer>());
+            return text;
+        }).ToList();
+        card.symbols = Enumerable.Range(0, 3).Select(i => Child(go, "symbol", new Vector3(-0.6f + 0.6f * i, 0.8f)).GetComponent<SpriteRenderer>()).ToArray();
+        skills.allSpritesOfBox.Add(go.GetComponent<SpriteRenderer>());
+        skills.skillCards.Add(card);
+        return card;
+    }
+
+    static SkillBookPage SkillPage(string name, bool active, bool veryRandom)
+    {
+        return new SkillBookPage { stringName = name, textDes = new List<string> { name + " description" }, color = new Color(1, 0.9f, 0.8f, 1), activeSkill = active, veryRandomOne = veryRandom };
+    }
+
+    static void BuildSkills()
+    {
+        orange.GetComponent<MainGameLoop>().camera = camera;
+        camera.AddComponent<AudioSourcer>();
+        camera.AddComponent<AudioSource>();
+        player.AddComponent<PlayerActiveSkills>();
+        player.GetComponent<Death>().maxLives = 3;
+
+        skills = orange.AddComponent<SkillsBox>();
+        skills.skillsBox = Sprite("skills box", "box", new Vector3(0, -4));
+        (skills.allSpritesOfBox, skills.allMeshesOfBox, skills.skillCards) = (new List<SpriteRenderer> { skills.skillsBox.GetComponent<SpriteRenderer>() }, new List<MeshRenderer>(), new List<SkillCard>());
+        skills.iconPref = Prefab("skill icon", "icon");
+        skills.iconPref.AddComponent<AddToSkillBox>();
+        skills.lvlIconPref = Prefab("lvl icon", "lvl");
+        skills.lvlIconPref.AddComponent<AddToSkillBox>();
+        skills.lvlSprites = new List<Sprite> { new Sprite("lvl 1"), new Sprite("lvl 2"), new Sprite("lvl 3") };
+        skills.controls = new ControlsSettings { textMoveC = "Vertical", textAcceptC = "Horizontal" };
+        skills.skillsFrame = Sprite("skills frame", "frame", new Vector3(-6, -2));
+        skills.skillsFrame.AddComponent<PleaceHolder>().pleace = skills.skillsFrame.transform.position;
+        skills.skillsHudStartPose = Enumerable.Range(0, 5).Select(i => new GameObject("hud slot") { transform = { position = new Vector3(-6 + 3 * i, 8) } }).ToList();
+        skills.barText = new GameObject("bar text").AddComponent<TextMesh>();
+        Body("sanity bar", "bar", new Vector3(8, 8), new Vector2(4, 1)).AddComponent<CollectableRef>().text = "sanity 50";
+
+        for (int i = 0; i < 3; i++) Card("card", new Vector3(-6 + 3 * i, -3), false, false);
+        Card("choose box", new Vector3(3, -3), true, true).chooseBox = true;
+        for (int i = 0; i < 5; i++) Card("slot", new Vector3(-6 + 3 * i, -6), true, true).index = i;
+
+        var book = orange.AddComponent<PlayerSkills>();
+        var chaos = SkillPage("chaos", true, true);
+        (chaos.condition, chaos.cost, chaos.costAmount, chaos.cooldown, chaos.numberOfUses) = (SkillsBox.Condition.numberOfUses, CollectableInfo.Name.stamina, 10, 3, 2);
+        chaos.symbols = new List<Sprite> { new Sprite("uses"), new Sprite("stamina") };
+        book.pages = new List<SkillBookPage> { null, SkillPage("strike", true, false), SkillPage("heal", false, false), chaos };
+        book.icons = new List<Sprite> { null, new Sprite("strike icon"), new Sprite("heal icon"), new Sprite("chaos icon") };
+        book.levels = new List<int> { 0, 1, 0, 1 };
     }
 
     static BuffPage Page(GameObject holder, Buffs.Name name, BuffPage.BuffType type, bool curse = false)
@@ -97,7 +172,7 @@ public static class GameScene
         buffs.iconPref.AddComponent<BoxCollider2D>();
         buffs.iconPref.AddComponent<BuffIcon>();
         buffs.frame = Sprite("buffs frame", "frame", new Vector3(-7, 3));
-        buffs.frame.AddComponent<PleaceHolder>();
+        buffs.frame.AddComponent<PleaceHolder>().pleace = buffs.frame.transform.position;
         (buffs.camera, buffs.hoverDuration, buffs.buffsHolder, buffs.buffToAdd) = (camera, 0.2f, holder, Buffs.Name.sheepsDeppresed);
         buffs.starPoseHolder = new GameObject("buffs start");
         buffs.starPoseHolder.transform.position = new Vector3(-8, 4);
@@ -237,6 +312,10 @@ public static class GameScene
         s.AppendLine("buffs: " + string.Join(", ", buffs.bodys.Select(b => $"{b.GetComponent<BuffIcon>().name[0]} at {(Vector2)b.transform.position} ({b.GetComponent<SpriteRenderer>().sprite})")));
         s.AppendLine($"blocked: {string.Join(" ", buffs.blockedBuffs)}; time scale {Time.timeScale}; camera size {camera.GetComponent<Camera>().orthographicSize}");
         s.AppendLine("text box: " + string.Join(" / ", GameObject.Find("Text").GetComponent<Texts>().lines));
+        s.AppendLine($"skills box: {(skills.skillsBox.activeSelf ? "open" : "closed")}; bar text: {skills.barText.text}");
+        s.AppendLine("cards: " + string.Join(", ", skills.skillCards.Where(c => c.unlocked).Select(c => $"{c.skill}{(c.prepared ? " prepared" : "")}{(c.highlight.activeSelf ? " lit" : "")} at {(Vector2)c.transform.position}")));
+        s.AppendLine("hud: " + string.Join(", ", skills.hudCards.Where(c => c).Select(c => $"{c.skill} {c.eve.text[0]} ({string.Join(" ", c.texts.Select(t => t.text))}) at {(Vector2)c.transform.position} x{c.transform.localScale.x}")));
+        s.AppendLine("sounds: " + string.Join(", ", camera.GetComponent<AudioSource>().played.Select(p => $"{p.clip} at {p.volume}")));
         var at = player.GetComponent<SquareMovement>().square;
         s.AppendLine($"player: on {(Vector2)at.transform.position} in room {rooms.IndexOf(at.room)}; needs {string.Join(" ", player.GetComponent<PlayerNeeds>().needs)}");
         return s.ToString();

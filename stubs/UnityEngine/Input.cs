@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { G, H, J, Alpha1, Alpha2, Alpha3, Alpha4 }
+    public enum KeyCode { G, H, I, J, Alpha1, Alpha2, Alpha3, Alpha4 }
 
     public static class Input
     {

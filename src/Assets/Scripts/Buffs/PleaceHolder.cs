@@ -5,11 +5,6 @@ public class PleaceHolder : MonoBehaviour
 {
     public Vector3 pleace;
 
-    void Start()
-    {
-        MakeNewPleaceHolder();
-    }
-
     public void MakeNewPleaceHolder()
     {
         pleace = transform.position;

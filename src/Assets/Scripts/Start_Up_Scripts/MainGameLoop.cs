@@ -7,6 +7,7 @@ public class MainGameLoop : MonoBehaviour
     public Phase phase;
     public GameObject player;
     public Tutorial tutorial;
+    public GameObject camera;
     public UnityEngine.UI.Text demoText;
     //forest prefs
     public GameObject squarePref, treePref, bushPref;
@@ -15,6 +16,16 @@ public class MainGameLoop : MonoBehaviour
     {
         //special events of the first room
         GetComponent<SpecialEventsInfo>().ActivatorsSet();
+    }
+
+    void Update()
+    {
+        //inventory key opens and closes the skills box
+        if (Input.GetKeyDown(KeyCode.I))
+        {
+            SkillsBox box = GetComponent<SkillsBox>();
+            box.Visible(!box.skillsBox.activeSelf);
+        }
     }
 
     //squares of the room from its down left to its up right corner, trees on its edge, a maze of bushes inside

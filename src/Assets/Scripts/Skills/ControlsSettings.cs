@@ -1,0 +1,6 @@
+//input axes
+public class ControlsSettings
+{
+    public string textMoveC;
+    public string textAcceptC;
+}
