@@ -42,7 +42,7 @@ public class MainGameLoop : MonoBehaviour
                 room.squares[i, j] = square;
                 map.blocks[i, (int)room.UpRightCorner.y - y] = square.transform;
 
-                bool edge = x == room.DownLeftCorner.x || x == room.UpRightCorner.x || y == room.DownLeftCorner.y || y == room.UpRightCorner.y;
+                bool edge = room.IsItEdge(new Vector2(x, y));
                 if (edge || (maze && i % mazeSize == 0 && j % mazeSize == 0))
                 {
                     square.objOnIt = Instantiate(edge ? treePref : bushPref, new Vector2(x, y), Quaternion.identity);

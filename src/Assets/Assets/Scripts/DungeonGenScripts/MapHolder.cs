@@ -4,12 +4,10 @@ using UnityEngine;
 public class MapHolder : MonoBehaviour
 {
     public Vector2 mapSize;
-    public Vector2 topLeft;
     public Transform[,] blocks;
 
     public void ResetMap(Vector2 corner, Vector2 size)
     {
-        topLeft = corner;
         mapSize = size;
         blocks = new Transform[(int)size.x + 1, (int)size.y + 1];
     }

@@ -50,12 +50,16 @@ public class Room : MonoBehaviour
             if (!square) { continue; }
             square.room = this;
             Vector2 pose = square.transform.position;
-            bool edge = pose.x == DownLeftCorner.x || pose.x == UpRightCorner.x || pose.y == DownLeftCorner.y || pose.y == UpRightCorner.y;
-            if (edge && !gen.IsItCorner(this, pose))
+            if (IsItEdge(pose) && !gen.IsItCorner(this, pose))
             {
                 Doorable.Add(square);
             }
         }
+    }
+
+    public bool IsItEdge(Vector2 pose)
+    {
+        return pose.x == DownLeftCorner.x || pose.x == UpRightCorner.x || pose.y == DownLeftCorner.y || pose.y == UpRightCorner.y;
     }
 
     public void MoveDepthPacks()
