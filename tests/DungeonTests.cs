@@ -61,6 +61,9 @@ public class DungeonTests
         Assert.Equal(new Vector2(8, 9), level.roomsList.First(p => p.name == "den").monstersCount);
         level.GetRoomPref();
         Assert.Equal(11, level.roomsList.Count);
+        level.roomsCount = 100;
+        level.GenerateRoomsList();
+        Assert.Equal(34, level.roomsList.Count);
     }
 
     [Fact]

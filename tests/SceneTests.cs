@@ -13,6 +13,8 @@ public class SceneTests
     [Fact]
     public void SwapSwapsEveryRegisteredSpriteAndDestroysTheNakedSheep()
     {
+        Engine.objects.Remove(GameScene.orange);
+        Engine.objects.Add(GameScene.orange);
         GameScene.Play("");
         var controler = GameScene.orange.GetComponent<SpriteSwapControler>();
         var sheep = new GameObject("naked sheep");

@@ -91,6 +91,17 @@ public class SkillsTests
         Assert.Equal("chaos", TextBox);
     }
 
+    [Fact]
+    public void AxesLeaveAnEmptySelectionAloneWhenNoCardIsThere()
+    {
+        GameScene.Play("Horizontal=1 mouse -3 -3 down");
+        Assert.Equal("chaos / Costs 10 stamina. / Lasts while numberOfUses.", TextBox);
+        GameScene.Build();
+        GameScene.orange.GetComponent<PlayerSkills>().levels = new System.Collections.Generic.List<int> { 0, 0, 0, 0 };
+        GameScene.Play("", "I", "Vertical=1");
+        Assert.All(GameScene.skills.skillCards, c => Assert.False(c.highlight.activeSelf));
+    }
+
     [Theory]
     [InlineData(SkillsBox.Condition.day, null, true)]
     [InlineData(SkillsBox.Condition.night, null, false)]

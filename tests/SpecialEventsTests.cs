@@ -37,6 +37,20 @@ public class SpecialEventsTests
     }
 
     [Fact]
+    public void TimedActionsRunEachAfterItsOwnDelay()
+    {
+        GameScene.Play("");
+        events.activeActions.Clear();
+        var action = GameScene.orange.GetComponent<Action>();
+        action.SetTimerAction(Action.Name.sleep, 0.5f);
+        action.SetTimerAction(Action.Name.wolves, 2);
+        GameScene.Play("wait 7");
+        Assert.Equal((150f, 0), (GameScene.player.GetComponent<PlayerNeeds>().needs[(int)CollectableInfo.Name.stamina], Wolves.Count));
+        GameScene.Play("wait 15");
+        Assert.Equal(3, Wolves.Count);
+    }
+
+    [Fact]
     public void WolvesStandOnBlocksOfTheMap()
     {
         GameScene.Play("");

@@ -6,9 +6,8 @@ public class Action : MonoBehaviour
     public enum Name { sleep, updateDepthColoring, wolves }
     public enum Input { none }
     public Texts texts;
-    public List<Action.Name> actionsQueaue = new List<Action.Name>();
+    public List<(Action.Name name, float time)> actionsQueaue = new List<(Action.Name name, float time)>();
     public int wolvesCount;
-    float timer;
 
     public void Init(Action.Name name)
     {
@@ -31,15 +30,14 @@ public class Action : MonoBehaviour
     //runs the action after the delay
     public void SetTimerAction(Action.Name name, float delay)
     {
-        actionsQueaue.Add(name);
-        timer = Time.time + delay;
+        actionsQueaue.Add((name, Time.time + delay));
     }
 
     void Update()
     {
-        if (actionsQueaue.Count > 0 && timer < Time.time)
+        if (actionsQueaue.Count > 0 && actionsQueaue[0].time < Time.time)
         {
-            Init(actionsQueaue[0]);
+            Init(actionsQueaue[0].name);
             actionsQueaue.RemoveAt(0);
         }
     }

@@ -15,7 +15,7 @@ public class SpriteSwapControler : MonoBehaviour {
         swapables.Add(obj);
     }
 	// Use this for initialization
-	void Start () {
+	void Awake () {
         swapables = new List<GameObject>();
         nakedSheeps = new List<GameObject>();
 	}

@@ -62,7 +62,7 @@ public class SkillsBox : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        selectedCard = -1;
+        selectedCard = lastSelectedCard = -1;
         Visible(false);
         textsEditor = GameObject.Find("Text").GetComponent<Texts>();
         activeSkillsRef = GameObject.Find("player").GetComponent<PlayerActiveSkills>();
@@ -223,7 +223,7 @@ public class SkillsBox : MonoBehaviour
                 {
                     if (++selectedCard >= skillCards.Count)
                     { selectedCard = lastSelectedCard; }
-                } while (!skillCards[selectedCard].unlocked);
+                } while (selectedCard >= 0 && !skillCards[selectedCard].unlocked);
                 lastSelectedCard = selectedCard;
             }
             else if (Input.GetAxis(controls.textMoveC) > .1 && !blockArrowUp)
@@ -232,12 +232,12 @@ public class SkillsBox : MonoBehaviour
                 {
                     if (--selectedCard < 0)
                     {
-                        selectedCard = 0;
+                        selectedCard = skillCards[0].unlocked ? 0 : lastSelectedCard;
                     }
-                } while (!skillCards[selectedCard].unlocked);
+                } while (selectedCard >= 0 && !skillCards[selectedCard].unlocked);
                 lastSelectedCard = selectedCard;
             }
-            else if (Input.GetAxis(controls.textAcceptC) > .1 && !blockArrowRight)
+            else if (Input.GetAxis(controls.textAcceptC) > .1 && !blockArrowRight && selectedCard >= 0)
             {
                 SkillCard selCard = skillCards[selectedCard];
                 SkillCard lastCard = skillCards[0];

@@ -49,7 +49,7 @@ public class DungeonPref : MonoBehaviour
         }
 
         int index = 0;
-        while (roomsList.Count < roomsCount)
+        while (roomsList.Count < roomsCount && optionalRooms.Exists(room => room.chance > 0))
         {
             index = Random.Range(0, optionalRooms.Count);
             if (Random.Range(0, 100) < optionalRooms[index].chance)
