@@ -52,7 +52,7 @@ public class SkillsBox : MonoBehaviour
         card.symbols[1].sprite = page.symbols[1];
         if (page.symbols.Count > 2) { card.symbols[2].sprite = page.symbols[2]; }
         card.UpText(1, card.costAmount);
-        card.UpText(2, ((int)card.coolDown == 0 ? card.cooldown : card.perRoomAmount));
+        card.UpText(2, (card.coolDown == 0 ? card.cooldown : card.perRoomAmount));
         card.numberOfRooms = page.numberOfRooms;
         card.numberOfUses = page.numberOfUses;
         card.GenerateDestription();
@@ -116,13 +116,13 @@ public class SkillsBox : MonoBehaviour
         card.unlocked = true;
         card.skill = skill;
 
-        card.skillIcon = Instantiate(iconPref, card.transform.position + new Vector3(0, .3f), Quaternion.identity) as GameObject;
+        card.skillIcon = Instantiate(iconPref, card.transform.position + new Vector3(0, .3f), Quaternion.identity);
         card.skillIcon.GetComponent<SpriteRenderer>().sprite = gameObject.GetComponent<PlayerSkills>().GetIconPref(skill);
         card.skillIcon.transform.parent = card.gameObject.transform;
 
         if (lvl == 0 || isntLvlPlox) // minus any lvl + basic
         {
-            card.lvlIcon = Instantiate(lvlIconPref, card.transform.position + new Vector3(0, -.5f), Quaternion.identity) as GameObject;
+            card.lvlIcon = Instantiate(lvlIconPref, card.transform.position + new Vector3(0, -.5f), Quaternion.identity);
             card.lvlIcon.GetComponent<SpriteRenderer>().sprite = lvlSprites[(isntLvlPlox ? trueLvl : 0)];
             card.lvlIcon.transform.parent = card.gameObject.transform;
             if (isntLvlPlox)
@@ -429,7 +429,7 @@ public class SkillsBox : MonoBehaviour
             card.eve.RepleaceText(card.textName);
             card.eve.text[0] += " - Activated";
             card.Show();
-            GameObject newCard = Instantiate(card.gameObject, skillsHudStartPose[prepIndex].transform.position, Quaternion.identity) as GameObject;
+            GameObject newCard = Instantiate(card.gameObject, skillsHudStartPose[prepIndex].transform.position, Quaternion.identity);
             newCard.transform.parent = skillsHudStartPose[prepIndex].transform;
             float scale = 1.4f;
             newCard.transform.localScale = new Vector3(scale, scale, scale);

@@ -350,7 +350,7 @@ public class DungeonGen : MonoBehaviour
         //makes traped room
         if (Input.GetKeyDown(KeyCode.Alpha2))
         {
-            MakeRoom(new Vector2((int)Random.Range(5, 30), (int)Random.Range(5, 30)), rooms[0].GetComponent<Room>().ReturnCenter(), false, true, false, false, 0);
+            MakeRoom(new Vector2(Random.Range(5, 30), Random.Range(5, 30)), rooms[0].GetComponent<Room>().ReturnCenter(), false, true, false, false, 0);
             ConstructRoom(newRoomDownLeft, newRoomUpRight, MainGameLoop.GenType.forest, true);
         }
         if (Input.GetKeyDown(KeyCode.Alpha3))
@@ -359,7 +359,7 @@ public class DungeonGen : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Alpha4))
         {
-            MakeRoom(new Vector2((int)Random.Range(5, 30), (int)Random.Range(5, 30)), new Vector2(0, 0), false, false, false, true, 0);
+            MakeRoom(new Vector2(Random.Range(5, 30), Random.Range(5, 30)), new Vector2(0, 0), false, false, false, true, 0);
             ConstructRoom(newRoomDownLeft, newRoomUpRight, MainGameLoop.GenType.forest, true);
         }
     }
@@ -379,11 +379,11 @@ public class DungeonGen : MonoBehaviour
             switch (dir)
             {
                 case Direction.up:
-                    MakeRoom(new Vector2((int)Random.Range(10, 20), (int)Random.Range(10, 20)), new Vector2(0, 0), true, false, false, false, roomCounter);
+                    MakeRoom(new Vector2(Random.Range(10, 20), Random.Range(10, 20)), new Vector2(0, 0), true, false, false, false, roomCounter);
                     break;
 
                 case Direction.down:
-                    MakeRoom(new Vector2((int)Random.Range(10, 20), (int)Random.Range(10, 20)), new Vector2(0, 0), false, true, false, false, roomCounter);
+                    MakeRoom(new Vector2(Random.Range(10, 20), Random.Range(10, 20)), new Vector2(0, 0), false, true, false, false, roomCounter);
                     break;
 
                 case Direction.right:
@@ -392,7 +392,7 @@ public class DungeonGen : MonoBehaviour
                     break;
 
                 case Direction.left:
-                    MakeRoom(new Vector2((int)Random.Range(10, 20), (int)Random.Range(10, 20)), new Vector2(0, 0), false, false, false, true, roomCounter);
+                    MakeRoom(new Vector2(Random.Range(10, 20), Random.Range(10, 20)), new Vector2(0, 0), false, false, false, true, roomCounter);
                     break;
                 default:
                     break;
@@ -416,19 +416,17 @@ public class DungeonGen : MonoBehaviour
     {
         roomCounter = 0;
 
-        roomCounter = 0;
-
         while (roomCounter < roomCount)
         {
             roomPrefCurrent = dungeonPrefs[currnetLvl].GetRoomPref();
             switch (dir)
             {
                 case Direction.up:
-                    MakeRoom(new Vector2((int)Random.Range(10, 20), (int)Random.Range(10, 20)), new Vector2(0, 0), true, false, false, false, roomCounter);
+                    MakeRoom(new Vector2(Random.Range(10, 20), Random.Range(10, 20)), new Vector2(0, 0), true, false, false, false, roomCounter);
                     break;
 
                 case Direction.down:
-                    MakeRoom(new Vector2((int)Random.Range(10, 20), (int)Random.Range(10, 20)), new Vector2(0, 0), false, true, false, false, roomCounter);
+                    MakeRoom(new Vector2(Random.Range(10, 20), Random.Range(10, 20)), new Vector2(0, 0), false, true, false, false, roomCounter);
                     break;
 
                 case Direction.right:
@@ -437,7 +435,7 @@ public class DungeonGen : MonoBehaviour
                     break;
 
                 case Direction.left:
-                    MakeRoom(new Vector2((int)Random.Range(10, 20), (int)Random.Range(10, 20)), new Vector2(0, 0), false, false, false, true, roomCounter);
+                    MakeRoom(new Vector2(Random.Range(10, 20), Random.Range(10, 20)), new Vector2(0, 0), false, false, false, true, roomCounter);
                     break;
                 default:
                     break;
