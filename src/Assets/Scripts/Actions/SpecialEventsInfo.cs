@@ -34,9 +34,9 @@ public class SpecialEventsInfo : MonoBehaviour {
         }
     }
 
-    public void SetActiveEvent (Action.Name name, bool boolen)
+    public void SetActiveEvent (Action.Name name, bool active)
     {
-        for (int i = 0; i < actions.Count; i++) { if (actions[i] == name) { actives[i] = boolen; } }
+        for (int i = 0; i < actions.Count; i++) { if (actions[i] == name) { actives[i] = active; } }
     }
     public bool IsActive (Action.Name name)
     {

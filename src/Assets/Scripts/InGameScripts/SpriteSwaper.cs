@@ -10,8 +10,8 @@ public class SpriteSwaper : MonoBehaviour {
 
     public void Swap()
     {
-        Sprite sprite1 = GetComponent<SpriteRenderer>().sprite;
+        Sprite sprite = GetComponent<SpriteRenderer>().sprite;
         GetComponent<SpriteRenderer>().sprite = spritePref;
-        spritePref = sprite1;
+        spritePref = sprite;
     }
 }

@@ -154,9 +154,9 @@ public class SkillsBox : MonoBehaviour
             card.GetComponent<SkillCard>().UpText();
         }
         // needed for lvl moves bellow highlights
-        GameObject x = card.transform.GetChild(2).gameObject;
-        x.transform.parent = null;
-        x.transform.parent = card.transform;
+        GameObject highlight = card.transform.GetChild(2).gameObject;
+        highlight.transform.parent = null;
+        highlight.transform.parent = card.transform;
         card.Light();
         SkillHudUp();
     }

@@ -111,7 +111,7 @@ public class Buffs : MonoBehaviour
             lastPose = lastPose + new Vector2(1.5f, 0);
         }
 
-        GameObject GO = Instantiate(iconPref, camera.transform.position + (Vector3)lastPose + new Vector3(0, 0, 1), Quaternion.identity);
+        GameObject body = Instantiate(iconPref, camera.transform.position + (Vector3)lastPose + new Vector3(0, 0, 1), Quaternion.identity);
 
         switch (name) {
             case Name.Tourette:
@@ -131,7 +131,7 @@ public class Buffs : MonoBehaviour
             case Name.ghostFollower:
                 Square s = GetComponent<MainGameLoop>().player.GetComponent<SquareMovement>().square.room.neighbours[0].GetRandomSquare();
                 if (s) {
-                    GO.GetComponent<BuffIcon>().creature = s.SpawnMonster(prefGhostFollower);
+                    body.GetComponent<BuffIcon>().creature = s.SpawnMonster(prefGhostFollower);
                 }
                 break;
             case Name.slowThinking:
@@ -141,14 +141,14 @@ public class Buffs : MonoBehaviour
                 break;
         }
 
-        Pleace(GO, buffs.Count - 1);
+        Pleace(body, buffs.Count - 1);
 
-        GO.transform.parent = camera.transform;
+        body.transform.parent = camera.transform;
         int index = GetIndexOfName(name);
-        GO.GetComponent<SpriteRenderer>().sprite = sprites[index];
-        GO.GetComponent<BuffIcon>().myBuffPage = pages[index];
+        body.GetComponent<SpriteRenderer>().sprite = sprites[index];
+        body.GetComponent<BuffIcon>().myBuffPage = pages[index];
 
-        BuffPage page = GO.GetComponent<BuffIcon>().myBuffPage;
+        BuffPage page = body.GetComponent<BuffIcon>().myBuffPage;
         if(page) {
             page.Activate();
             foreach(Buffs.Name b in page.blocks) {
@@ -165,11 +165,11 @@ public class Buffs : MonoBehaviour
         }
 
         
-        GO.GetComponent<BuffIcon>().eventName = events[index];
-        GO.GetComponent<BuffIcon>().sprite = sprites[index];
-        GO.GetComponent<BuffIcon>().spriteLight = spritesLight[index];
-        GO.GetComponent<BuffIcon>().name.Add(nameString[index]);
-        bodys.Add(GO);
+        body.GetComponent<BuffIcon>().eventName = events[index];
+        body.GetComponent<BuffIcon>().sprite = sprites[index];
+        body.GetComponent<BuffIcon>().spriteLight = spritesLight[index];
+        body.GetComponent<BuffIcon>().name.Add(nameString[index]);
+        bodys.Add(body);
         camera.GetComponent<CameraMovement>().RestoreSize();
         return true;
     }
@@ -203,9 +203,9 @@ public class Buffs : MonoBehaviour
 
     }
 
-    private bool IsThisInThis(Name n1, List<Name> l2) {
-        foreach (Name name in l2) {
-            if (n1 == name) {
+    private bool IsThisInThis(Name name, List<Name> list) {
+        foreach (Name item in list) {
+            if (name == item) {
                 return true;
             }
         }

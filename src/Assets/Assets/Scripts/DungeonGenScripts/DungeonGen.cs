@@ -92,7 +92,7 @@ public class DungeonGen : MonoBehaviour
     }
 
     //make new room dimentions
-    void MakeRoom(Vector2 UpRightCorner, Vector2 DownLeftCorner, bool up, bool down, bool right, bool left, int roomStart)
+    void MakeRoom(Vector2 roomSize, Vector2 DownLeftCorner, bool up, bool down, bool right, bool left, int roomStart)
     {
         while (true)
         {
@@ -102,7 +102,7 @@ public class DungeonGen : MonoBehaviour
 
             //make new room
             Room NewRoom = new Room();
-            NewRoom.UpRightCorner = UpRightCorner;
+            NewRoom.UpRightCorner = roomSize;
             NewRoom.DownLeftCorner = DownLeftCorner;
 
             //move room to a random pose on the segment
